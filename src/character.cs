@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class character : MonoBehaviour
+{
+    public static int grav = 0;
+}
