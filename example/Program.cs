@@ -38,8 +38,9 @@ GameObject enemy = GameObject.Find("enemy");
 enemy.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = new GameObject("rock") });
 Console.WriteLine($"enemy hit by an untagged rock: active {enemy.activeSelf}, score {ScoreManager.score}");
 enemy.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = new GameObject("sword") { tag = "attack" } });
+GameObject blood = GameObject.Find("Blood(Clone)");
 Console.WriteLine($"enemy hit by an attack: active {enemy.activeSelf}, score {ScoreManager.score}, camera shake {GameObject.Find("Main Camera").GetComponent<Animator>().GetBool("shake")}, "
-    + $"{GameObject.Find("Blood(Clone)").name} at ({GameObject.Find("Blood(Clone)").transform.position.x}, {GameObject.Find("Blood(Clone)").transform.position.y})");
+    + $"{blood.name} at ({blood.transform.position.x}, {blood.transform.position.y})");
 
 GameObject.Find("gravity").SendMessage("OnTriggerEnter2D", ball.GetComponent<Collider2D>());
 Console.WriteLine($"{ball.name} through the gravity pickup: gravityScale {ball.GetComponent<Rigidbody2D>().gravityScale}, character.grav {character.grav}, "
