@@ -59,7 +59,7 @@ game.goshop();
 Scenes.Shop();
 PlayerLoop.RunFrame(1);
 Console.WriteLine($"scene {SceneManager.GetActiveScene().name}, time scale {Time.timeScale}, "
-    + $"balls in order: {string.Join(" ", Scenes.colors.OrderBy(c => GameObject.Find(c + "_button").transform.GetSiblingIndex()))}");
+    + $"balls in order: {Scenes.ShopOrder()}");
 
 flip cards = GameObject.Find("Cards").GetComponent<flip>();
 typeof(flip).GetMethod(color).Invoke(cards, null);
@@ -148,6 +148,9 @@ public static class Scenes
         }
         order.red = order.obj[0];
     }
+
+    // The shop's ball buttons as their parent orders them.
+    public static string ShopOrder() => string.Join(" ", colors.OrderBy(c => GameObject.Find(c + "_button").transform.GetSiblingIndex()));
 
     static GameObject Inactive(GameObject obj)
     {

@@ -156,8 +156,6 @@ public class ShopTests
         PlayerPrefs.DeleteAll();
     }
 
-    static string Order() => string.Join(" ", Scenes.colors.OrderBy(c => GameObject.Find(c + "_button").transform.GetSiblingIndex()));
-
     [Theory]
     [InlineData("blue_sold pink_sold green_sold yellow_sold violet_sold black_sold", "red blue pink green yellow violet black")]
     [InlineData("pink_sold", "red black pink violet yellow green blue")]
@@ -170,7 +168,7 @@ public class ShopTests
         }
         Scenes.Shop();
         PlayerLoop.RunFrame(1);
-        Assert.Equal(order, Order());
+        Assert.Equal(order, Scenes.ShopOrder());
     }
 
     [Fact]
