@@ -28,7 +28,7 @@ public class GameTests
     static Sprite SpriteOf(GameObject obj) => obj.GetComponent<SpriteRenderer>().sprite;
 
     [Fact]
-    public void J1_StartShowsOneRandomSceneAndTheChosenBall()
+    public void StartShowsOneRandomSceneAndTheChosenBall()
     {
         int n = Array.FindIndex(game.spawner, s => s.activeSelf);
         Assert.Single(game.spawner, s => s.activeSelf);
@@ -43,7 +43,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J2_CounterShowsCoinsCollected()
+    public void CounterShowsCoinsCollected()
     {
         GameControlScript.collect = 7;
         PlayerLoop.RunFrame(1);
@@ -51,7 +51,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J3_GoShopLoadsTheShop()
+    public void GoShopLoadsTheShop()
     {
         Time.timeScale = 0;
         game.goshop();
@@ -63,7 +63,7 @@ public class GameTests
     [Theory]
     [InlineData("Player", 120, 121)]
     [InlineData("cyborg", 999999, 999999)]
-    public void J4_CoinPickedUpCountsAndIsDestroyed(string tag, int before, int after)
+    public void CoinPickedUpCountsAndIsDestroyed(string tag, int before, int after)
     {
         GameControlScript.moneyAmount = before;
         ball.tag = tag;
@@ -75,7 +75,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J5_MagnetMakesTheCoinFlyToTheChosenBall()
+    public void MagnetMakesTheCoinFlyToTheChosenBall()
     {
         GameObject coin = GameObject.Find("coin1");
         ball.transform.position = new Vector2(3, 10);
@@ -93,7 +93,7 @@ public class GameTests
     [InlineData("OnParticleCollision", "Player", false)]
     [InlineData("OnTriggerEnter2D", "Untagged", false)]
     [InlineData("OnCollisionEnter2D", "magnet", false)]
-    public void J6_EnemyDiesOnlyByAttackOrCyborg(string message, string tag, bool dies)
+    public void EnemyDiesOnlyByAttackOrCyborg(string message, string tag, bool dies)
     {
         GameObject enemy = GameObject.Find("enemy");
         GameObject other = new GameObject("other") { tag = tag };
@@ -109,7 +109,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J7_GravityPickupFlipsGravityAndSecondFlipsBack()
+    public void GravityPickupFlipsGravityAndSecondFlipsBack()
     {
         Rigidbody2D body = ball.GetComponent<Rigidbody2D>();
         GameObject.Find("gravity").SendMessage("OnTriggerEnter2D", ball.GetComponent<Collider2D>());
@@ -120,7 +120,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J8_MagnetRunsOutAfterTenSeconds()
+    public void MagnetRunsOutAfterTenSeconds()
     {
         magnet_time timer = GameObject.Find("LinearTimer").GetComponent<magnet_time>();
         PlayerLoop.RunFrame(4);
@@ -137,7 +137,7 @@ public class GameTests
     [InlineData(true, true, -107.5f, 22f)]
     [InlineData(true, false, 24.5f, 154f)]
     [InlineData(false, true, -237f, -107.9f)]
-    public void J8_BarAndLogoPlacedByOtherTimers(bool ability, bool cyborg, float logoX, float barX)
+    public void BarAndLogoPlacedByOtherTimers(bool ability, bool cyborg, float logoX, float barX)
     {
         magnet_time timer = GameObject.Find("LinearTimer").GetComponent<magnet_time>();
         timer.ability_timer.gameObject.SetActive(ability);
@@ -160,7 +160,7 @@ public class ShopTests
     [InlineData("blue_sold pink_sold green_sold yellow_sold violet_sold black_sold", "red blue pink green yellow violet black")]
     [InlineData("pink_sold", "red black pink violet yellow green blue")]
     [InlineData("", "red black violet yellow green pink blue")]
-    public void J9_BoughtBallsMoveToTheirPlacesOthersStay(string sold, string order)
+    public void BoughtBallsMoveToTheirPlacesOthersStay(string sold, string order)
     {
         foreach (string key in sold.Split(' ', StringSplitOptions.RemoveEmptyEntries))
         {
@@ -172,7 +172,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J10_CardFlipsWithSoundAndImageHidesAgain()
+    public void CardFlipsWithSoundAndImageHidesAgain()
     {
         Scenes.Shop();
         PlayerLoop.RunFrame(1);
