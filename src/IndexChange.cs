@@ -5,8 +5,6 @@ public class IndexChange : MonoBehaviour
     public GameObject red;
     public GameObject[] obj;
     int[] button;
-    int y;
-    int d;
     int blue_sold, yellow_sold, green_sold, violet_sold, pink_sold, black_sold;
     void Start()
     {
